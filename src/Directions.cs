@@ -1,0 +1,2 @@
+//directions of the fighter's walk
+public enum Directions { Forward, Backward, Left, Right }
