@@ -43,6 +43,16 @@ public abstract class FightTest
         Play("wait 0.1", "send Player/Distance OnTriggerEnter Enemy", "send Enemy/Distance OnTriggerEnter Player", "wait 2.1");
     }
 
+    // The last round, from these points to its end.
+    protected static void PlayLastRound(int playerScore, int enemyScore)
+    {
+        Open();
+        PlayerData.RoundNumber = 3;
+        PlayerData.PlayerScore = playerScore;
+        PlayerData.EnemyScore = enemyScore;
+        Play("wait 60");
+    }
+
     // Seeds the rolls so that the next hit knocks down (a roll over 0.95), or does not.
     protected static void NextHitKnocksDown(bool knockdown)
     {

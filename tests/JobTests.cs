@@ -150,11 +150,7 @@ public class JobTests : FightTest
     [Fact]
     public void LastRoundIsDecidedOnPointsAndTheWinnerCelebrates()
     {
-        Open();
-        PlayerData.RoundNumber = 3;
-        PlayerData.PlayerScore = 5;
-        PlayerData.EnemyScore = 3;
-        Play("wait 60");
+        PlayLastRound(5, 3);
         Assert.Equal(States.Victory, Player.State);
         Assert.True(GameObject.Find("Player").GetComponent<Animator>().GetBool("Victory"));
         Assert.Equal("PlayerCam", ActiveCam());

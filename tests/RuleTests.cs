@@ -79,11 +79,7 @@ public class RuleTests : FightTest
     [Fact]
     public void EvenPointsGoToTheEnemy()
     {
-        Open();
-        PlayerData.RoundNumber = 3;
-        PlayerData.PlayerScore = 4;
-        PlayerData.EnemyScore = 4;
-        Play("wait 60");
+        PlayLastRound(4, 4);
         Assert.Equal(States.Victory, Enemy.State);
         Assert.Equal("EnemyCam", ActiveCam());
         Assert.Equal("Loose", Tracked[Tracked.Count - 1]);
