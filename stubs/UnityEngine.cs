@@ -412,14 +412,9 @@ namespace UnityEngine
     {
         static Dictionary<string, int> _values;
 
-        static string FilePath
-        {
-            get
-            {
-                string dir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                return System.IO.Path.Combine(dir == "" ? System.IO.Path.GetTempPath() : dir, "boxing-game", "PlayerPrefs.txt");
-            }
-        }
+        static readonly string FilePath = System.IO.Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) is var dir && dir != "" ? dir : System.IO.Path.GetTempPath(),
+            "boxing-game", "PlayerPrefs.txt");
 
         static Dictionary<string, int> Values
         {
