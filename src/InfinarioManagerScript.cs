@@ -37,8 +37,10 @@ public class InfinarioManagerScript : MonoBehaviour {
 
     private void OnApplicationPause(bool pauseStatus)
     {
-        // Runs on every instance, including a duplicate about to be destroyed, whose _infinario is
-        // null.
+        // Runs on every instance; a duplicate about to be destroyed has no _infinario and reports
+        // nothing.
+        if (_infinario == null)
+            return;
         _infinario.SessionStatus(pauseStatus);
 
         if (pauseStatus)

@@ -56,6 +56,13 @@ public class JobTests : FightTest
         Play("send Player OnAttackEnds");
         Assert.False(Armed("Player"));
         Assert.Equal(States.Idle, Player.State);
+
+        // A hit during the next attack cuts it short, and disarms the fists with it.
+        Play("wait 2", "send UI OnAttackButton 3");
+        NextHitKnocksDown(false);
+        Play("send Player/Jaw OnTriggerEnter Enemy/FistRight");
+        Assert.Equal(States.Damage, Player.State);
+        Assert.False(Armed("Player"));
     }
 
     [Fact]
