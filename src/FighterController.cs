@@ -152,8 +152,7 @@ public class FighterController : MonoBehaviour
             State == FighterStates.Victory)
             return;
         //a hit cuts an attack short, and its end event never comes, so the attack ends here
-        if (State == FighterStates.Attack && EndAttackEvent != null)
-            EndAttackEvent();
+        OnAttackEnds();
         if (SoundManager.Instance)
             SoundManager.Instance.PlaySound(SoundManager.SoundName.Hit);
         //vibrate on player hit
