@@ -37,7 +37,7 @@ public class AnimatorControllerScript : MonoBehaviour
         _anim.SetInteger(_animParamHashList[(int)param], value);
     }
 
-    void SetTrigget(AnimatorParams param)
+    void SetTrigger(AnimatorParams param)
     {
         _anim.SetTrigger(_animParamHashList[(int)param]);
     }
@@ -63,14 +63,14 @@ public class AnimatorControllerScript : MonoBehaviour
     {
         // Walk is reset first so the attack transition does not compete with a walk blend.
         Walk(0);
-        SetTrigget(AnimatorParams.AttackAction);
+        SetTrigger(AnimatorParams.AttackAction);
         SetInt(AnimatorParams.Attack, attackType);
     }
 
     public void TakeDamage(int damageType)
     {
         Walk(0);
-        SetTrigget(AnimatorParams.DamageAction);
+        SetTrigger(AnimatorParams.DamageAction);
         SetInt(AnimatorParams.Damage, damageType);
     }
 
@@ -94,7 +94,7 @@ public class AnimatorControllerScript : MonoBehaviour
     public void Victory()
     {
         Walk(0);
-        SetTrigget(AnimatorParams.Victory);
+        SetTrigger(AnimatorParams.Victory);
     }
 
     public void EndIdle()

@@ -20,14 +20,14 @@ public class MusicBaseScript : MAudioSource
         // The base registers pause and resume; music also follows volume and on/off events.
         base.Subscribe();
         SoundManager.MusicVolumeChange += SetVolume;
-        SoundManager.EnabeMusicEvent += Enable;
+        SoundManager.EnableMusicEvent += Enable;
     }
 
     protected override void Unsubscribe()
     {
         base.Unsubscribe();
         SoundManager.MusicVolumeChange -= SetVolume;
-        SoundManager.EnabeMusicEvent -= Enable;
+        SoundManager.EnableMusicEvent -= Enable;
     }
 
     //enable or disable muditrack

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// PlaceholhderScript stands on each ring corner
+/// PlaceholderScript stands on each ring corner
 /// </summary>
 public class PlaceholderScript : MonoBehaviour
 {

@@ -17,7 +17,7 @@ public class SoundManager : MonoBehaviour
     public event SoundContainer Play; //a sound is to be played
     public event VolumeContainer MusicVolumeChange;
     public event VolumeContainer SoundVolumeChange;
-    public event EnableContainer EnabeMusicEvent; //music is switched on or off
+    public event EnableContainer EnableMusicEvent; //music is switched on or off
     public event AudioContainer AudioPause; //the application is paused
     public event AudioContainer AudioResume; //the application is resumed
 
@@ -63,8 +63,8 @@ public class SoundManager : MonoBehaviour
 
     public void EnableMusic(bool enable)
     {
-        if (EnabeMusicEvent != null)
-            EnabeMusicEvent(enable);
+        if (EnableMusicEvent != null)
+            EnableMusicEvent(enable);
     }
 
     //pause or resume all audio with the application
