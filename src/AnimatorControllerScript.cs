@@ -5,8 +5,7 @@ using System.Collections.Generic;
 public class AnimatorControllerScript : MonoBehaviour
 {
     /// <summary>
-    /// Member order matters: each value's position indexes _animParamHashList, and Begin reuses the
-    /// ordinals of Attack, Walk and Begin as its own integer values.
+    /// Member order matters: each value's position indexes _animParamHashList.
     /// </summary>
     private enum AnimatorParams
     {
@@ -44,19 +43,19 @@ public class AnimatorControllerScript : MonoBehaviour
 
     public void Begin()
     {
-        // Begin is set to 1 (the ordinal of Attack), CommonWalk sets 2 (Walk) and ToFight sets 0
-        // (Begin); the animator must use the same numbers.
-        SetInt(AnimatorParams.Begin, (int)AnimatorParams.Attack);
+        // Begin is set to 1, CommonWalk sets 2 and ToFight sets 0; the animator must use the same
+        // numbers.
+        SetInt(AnimatorParams.Begin, 1);
     }
 
     public void CommonWalk()
     {
-        SetInt(AnimatorParams.Begin, (int)AnimatorParams.Walk);
+        SetInt(AnimatorParams.Begin, 2);
     }
 
     public void ToFight()
     {
-        SetInt(AnimatorParams.Begin, (int)AnimatorParams.Begin);
+        SetInt(AnimatorParams.Begin, 0);
     }
 
     public void Attack(int attackType)
