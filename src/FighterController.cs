@@ -79,7 +79,7 @@ public class FighterController : MonoBehaviour
     public void StartFight()
     {
         _anim.ToFight();
-        State = FighterController.FighterStates.Idle;
+        State = FighterStates.Idle;
     }
 
     //make some preparations before start the fight
@@ -291,12 +291,10 @@ public class FighterController : MonoBehaviour
     {
         _isRotate = true;
         _anim.EndRotation(true);
-        TweenCallback cb = GoToCorner;
-        float speed = 1.5f;
         // Requires SetDestination before this runs three seconds after OnRoundEnd, or
         // _destPlaceholder is null.
         Quaternion endRot = Quaternion.LookRotation(_destPlaceholder.transform.position - transform.position);
-        transform.DORotateQuaternion(endRot, speed).OnComplete(cb);
+        transform.DORotateQuaternion(endRot, 1.5f).OnComplete(GoToCorner);
     }
 
     /// <summary>
@@ -330,10 +328,9 @@ public class FighterController : MonoBehaviour
         if (id != _destPlaceholder.PlaceholderId)
             return;
         _anim.EndIdle();
-        float delay = 1;
         // Turns to face the world origin, which is treated as the ring centre.
         Quaternion endRot = Quaternion.LookRotation(Vector3.zero - transform.position);
-        transform.DORotateQuaternion(endRot, delay);
+        transform.DORotateQuaternion(endRot, 1);
     }
 
     //setup destination point when round is endes
