@@ -37,18 +37,14 @@ public class InfinarioManagerScript : MonoBehaviour {
 
     private void OnApplicationPause(bool pauseStatus)
     {
-        // Runs on every instance; a duplicate about to be destroyed has no _infinario and reports
-        // nothing.
+        // Runs on every instance; only the surviving singleton has _infinario, so a duplicate about
+        // to be destroyed reports nothing.
         if (_infinario == null)
             return;
         _infinario.SessionStatus(pauseStatus);
 
         if (pauseStatus)
         {
-            // Only the surviving singleton reports the session's fight count on pause.
-            if (Instance != this)
-                return;
-
             _infinario.Track(
                 "Fights by session",
                 new Dictionary<string, object>() {
